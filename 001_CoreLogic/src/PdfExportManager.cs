@@ -6,7 +6,6 @@ using System.Linq;
 
 using Core.Model.Column;
 using Core.Model.Hierarchy;
-using Core.Model.Node;
 using Core.Shared.Monads;
 
 using iTextSharp.text;
@@ -118,7 +117,7 @@ namespace Core.Logic
         private Phrase FormatHeaderPhrase(string value)
         {
             // Header cells use explicit black, normal weight, size 8.
-            return new Phrase(value, FontFactory.GetFont(_fontFamily, 8, (int)Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+            return new Phrase(value, FontFactory.GetFont(_fontFamily, 8, (int)Font.NORMAL, iTextSharp.text.BaseColor.Black));
         }
 
         private Phrase FormatPhrase(string value)

@@ -16,6 +16,22 @@ namespace Core.Model.Column
         /// <summary>
         /// Regular column
         /// </summary>
-        Regular
+        Regular,
+        /// <summary>
+        /// Column whose values form a hierarchy, each refining the one to its left
+        /// </summary>
+        Tree,
+        /// <summary>
+        /// Column whose values are numbers
+        /// </summary>
+        Number,
+        /// <summary>
+        /// Column of free text
+        /// </summary>
+        Text,
+        /// <summary>
+        /// Column that describes an element of the examined system
+        /// </summary>
+        Element
     }
 }
