@@ -3,10 +3,7 @@ using System.Windows;
 using Core.Model;
 using Core.Logic.Options;
 
-using UI.ViewModel;
 using UI.Wrappers;
-
-using IDataTemplate = Core.Model.IDataTemplate;
 
 namespace UI.Windows
 {

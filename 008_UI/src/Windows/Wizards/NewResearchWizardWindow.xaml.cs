@@ -11,7 +11,6 @@ using Core.Model.Column;
 using Core.Model.Hierarchy;
 using Core.Logic;
 
-using UI.ViewModel;
 using UI.Resources.Controls;
 
 namespace UI.Windows.Wizards
@@ -58,7 +57,7 @@ namespace UI.Windows.Wizards
             // An entry needs a type; its content may be empty.
             if (TypeWatermarkTextBox.Text != string.Empty)
             {
-                NewResearch.CustomInformation.Add(new Tuple<string, string>(TypeWatermarkTextBox.Text, ContentWatermarkTextBox.Text));
+                _research.CustomInformation.Add(new Tuple<string, string>(TypeWatermarkTextBox.Text, ContentWatermarkTextBox.Text));
             }
         }
 
@@ -66,14 +65,15 @@ namespace UI.Windows.Wizards
         {
             // Each column name becomes one member of the blank first case, with "" as its value. A
             // repeated name keeps a single member, and no columns gives an empty case.
+            _research.Columns = ColumnsListBoxSwitch.SelectedColumns;
             dynamic refCase = new ExpandoObject();
             var refCaseValues = (IDictionary<string, object>)refCase;
-            foreach (ExaminationColumn column in NewResearch.Columns)
+            foreach (ExaminationColumn column in _research.Columns)
             {
                 refCaseValues[column.Name] = "";
             }
 
-            NewResearch.Cases.Add(refCase);
+            _research.Cases.Add(refCase);
         }
 
         #endregion
