@@ -29,6 +29,15 @@ namespace RAE.Tests
         }
 
         [Fact]
+        public void AResearchWithoutCasesGetsOneBlankRow()
+        {
+            var research = ProjectsTests.CreateResearch();
+            research.Cases.Clear();
+
+            Assert.Equal(new[] { "Element", "Keyword", "", "" }, ExportedTexts(research));
+        }
+
+        [Fact]
         public void ACaseWithoutAColumnGivesAnEmptyCell()
         {
             var research = ProjectsTests.CreateResearch();

@@ -1,5 +1,6 @@
 // Stand-in for the Xceed WPF toolkit's property grid (not served here): lists the selected
-// object's browsable properties, each with its display name and a text box bound to it.
+// object's browsable properties, each with its display name and a text box bound to it; a value
+// that text cannot be converted to, such as a list, is only shown.
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -34,11 +35,13 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid
                     continue;
                 }
 
-                var editor = new TextBox { IsReadOnly = property.IsReadOnly };
+                // A value that text cannot be converted to, such as a list, is only shown.
+                var readOnly = property.IsReadOnly || !property.Converter.CanConvertFrom(typeof(string));
+                var editor = new TextBox { IsReadOnly = readOnly };
                 editor.SetBinding(TextBox.TextProperty, new Binding(property.Name)
                 {
                     Source = e.NewValue,
-                    Mode = property.IsReadOnly ? BindingMode.OneWay : BindingMode.TwoWay
+                    Mode = readOnly ? BindingMode.OneWay : BindingMode.TwoWay
                 });
                 var row = new DockPanel();
                 row.Children.Add(new TextBlock { Text = property.DisplayName, Width = 150 });
