@@ -1,6 +1,5 @@
 // Stand-in for AvalonDock (not served here): plain WPF containers that show the panes' content
-// side by side, with no docking.
-using System.Windows;
+// side by side, with no docking; an anchorable pane folds and opens.
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
@@ -46,18 +45,24 @@ namespace AvalonDock.Layout
     }
 
     /// <summary>
-    /// An auto-hidden anchorable is collapsed.
+    /// An expander that starts open: an auto-hidden anchorable is folded, and the user opens or
+    /// folds it by its header.
     /// </summary>
-    public class LayoutAnchorable : ContentControl
+    public class LayoutAnchorable : Expander
     {
+        public LayoutAnchorable()
+        {
+            IsExpanded = true;
+        }
+
         public bool IsAutoHidden
         {
-            get { return Visibility != Visibility.Visible; }
+            get { return !IsExpanded; }
         }
 
         public void ToggleAutoHide()
         {
-            Visibility = IsAutoHidden ? Visibility.Visible : Visibility.Collapsed;
+            IsExpanded = !IsExpanded;
         }
     }
 }
