@@ -18,7 +18,15 @@ namespace Core.Logic
     /// </summary>
     public class PdfExportManager
     {
-        private string _fontFamily = "Calibry";
+        private string _fontFamily = "Calibri";
+
+        /// <summary>
+        /// Registers the system's fonts once, so the font named in the options can be found.
+        /// </summary>
+        static PdfExportManager()
+        {
+            FontFactory.RegisterDirectories();
+        }
 
         public void Export(Research research, string filePath)
         {
@@ -117,12 +125,12 @@ namespace Core.Logic
         private Phrase FormatHeaderPhrase(string value)
         {
             // Header cells use explicit black, normal weight, size 8.
-            return new Phrase(value, FontFactory.GetFont(_fontFamily, 8, (int)Font.NORMAL, iTextSharp.text.BaseColor.Black));
+            return new Phrase(value, FontFactory.GetFont(_fontFamily, BaseFont.IDENTITY_H, BaseFont.EMBEDDED, 8, (int)Font.NORMAL, iTextSharp.text.BaseColor.Black));
         }
 
         private Phrase FormatPhrase(string value)
         {
-            return new Phrase(value, FontFactory.GetFont(_fontFamily, 8));
+            return new Phrase(value, FontFactory.GetFont(_fontFamily, BaseFont.IDENTITY_H, BaseFont.EMBEDDED, 8));
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Core.Logic.Options
         {
             ItemCollection collection = new ItemCollection();
             collection.Add("Arial");
-            collection.Add("Calibry");
+            collection.Add("Calibri");
             collection.Add("Segoe");
             collection.Add("Verdana");
             collection.Add("Tahoma");

@@ -139,7 +139,7 @@ namespace Core.Logic.Options
                 ModelsCatalog = ".",     
                 Keywords = defaultKeywords, 
                 IdAutogeneration = true,
-                Font= "Calibry"
+                Font= "Calibri"
             };
 
             return defaultOptions;
