@@ -20,7 +20,7 @@ namespace RAE.Tests
             var manager = new OptionsManager();
             var first = new Options { ModelsCatalog = "first" };
             manager.UpdateOptions(first);
-            var second = new Options { ModelsCatalog = "second" };
+            var second = new Options { ModelsCatalog = "second", Keywords = new List<string> { "More" } };
             OptionsManager.OptionsChangedEventArgs seen = null;
             string heldDuringEvent = null;
             manager.OptionsChanged += (sender, e) =>
@@ -37,6 +37,9 @@ namespace RAE.Tests
             manager.GetOptions().ModelsCatalog = "changed";
             second.ModelsCatalog = "changed too";
             Assert.Equal("second", manager.GetOptions().ModelsCatalog);
+            manager.GetOptions().Keywords.Add("Less");
+            second.Keywords.Add("Late");
+            Assert.Equal(new[] { "More" }, manager.GetOptions().Keywords);
         }
 
         [Fact]

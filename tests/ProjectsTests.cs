@@ -42,6 +42,8 @@ namespace RAE.Tests
             project.CustomInformation.Add(Tuple.Create("Site", "North"));
             var research = CreateResearch();
             research.CustomInformation.Add(Tuple.Create("Team", "Blue"));
+            research.GenerateNextId();
+            research.GenerateNextId();
             project.Researches.Add(research);
             var path = Path.GetTempFileName();
             var serializationManager = new SerializationManager();
@@ -58,6 +60,7 @@ namespace RAE.Tests
             Assert.Equal(research.CustomInformation, loadedResearch.CustomInformation);
             Assert.Equal(new[] { "Element:Element", "Keyword:Keyword" }, loadedResearch.Columns.Select(column => column.Name + ":" + column.Type));
             Assert.Equal(research.Cases.Select(c => c.ToList()), loadedResearch.Cases.Select(c => c.ToList()));
+            Assert.Equal(3, loadedResearch.GenerateNextId());
             File.Delete(path);
         }
     }

@@ -146,8 +146,8 @@ namespace Core.Logic.Options
         }
 
         /// <summary>
-        /// The copy is shallow: Keywords is the same list instance. Changing the list through one
-        /// copy also changes the other.
+        /// Keywords is copied into a new list, so changing the list through one copy leaves the
+        /// other as it was.
         /// </summary>
         public Options Clone()
         {
@@ -155,7 +155,7 @@ namespace Core.Logic.Options
             {
                 Language = Language,
                 ModelsCatalog = ModelsCatalog,
-                Keywords = Keywords,
+                Keywords = Keywords == null ? null : new List<string>(Keywords),
                 IdAutogeneration = IdAutogeneration,
                 Font = Font,
                 IsModified = IsModified

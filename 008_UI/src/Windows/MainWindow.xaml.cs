@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Windows;
 using System.Windows.Input;
 using Core.Logic;
@@ -47,6 +48,11 @@ namespace UI.Windows
 
         private void NewCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
+            if (AppCore.DependencyContainer.Project != null && AppCore.DependencyContainer.Project.IsDirty && TrySafeClosing() == false)
+            {
+                return;
+            }
+
             var dialog = new NewProjectWizardWindow(AppCore.ModelManager.Models)
                              {Owner = this, WindowStartupLocation = WindowStartupLocation.CenterOwner};
             if (dialog.ShowDialog().Value)
@@ -65,11 +71,25 @@ namespace UI.Windows
 
         private void OpenCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
+            if (AppCore.DependencyContainer.Project != null && AppCore.DependencyContainer.Project.IsDirty && TrySafeClosing() == false)
+            {
+                return;
+            }
+
             // FilterIndex is one-based, so 2 preselects the project file filter.
             var dialog = new OpenFileDialog {Title = "Choose location...", Filter = "All files (*.*)|*.*|Project files (*.raeproj)|*.raeproj", FilterIndex = 2};
             if (dialog.ShowDialog().Value)
             {
-                AppCore.DependencyContainer.Project = AppCore.SerializationManager.LoadProject(dialog.FileName);
+                try
+                {
+                    AppCore.DependencyContainer.Project = AppCore.SerializationManager.LoadProject(dialog.FileName);
+                }
+                catch (SerializationException exception)
+                {
+                    // A file that holds no project leaves the current project open.
+                    MessageBox.Show(exception.Message, AppCore.LocalizationManager.Localize("RAE:Strings:Warning"), MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
                 // LastOrDefault gives null for a project with no studies, leaving nothing
                 // selected.
                 ResearchesListBox.SelectedItem = AppCore.DependencyContainer.Project.Researches.LastOrDefault();
@@ -280,9 +300,9 @@ namespace UI.Windows
         }
 
         /// <summary>
-        /// Asks whether to save a dirty project before it is discarded. Returns false only when the
-        /// user picks Cancel. Yes and No both return true, so the caller goes ahead after either
-        /// answer.
+        /// Asks whether to save a dirty project before it is discarded. Returns false when the user
+        /// picks Cancel, or picks Yes and the project is still unsaved afterwards; else true, so the
+        /// caller goes ahead.
         /// </summary>
         private bool TrySafeClosing()
         {
@@ -298,6 +318,7 @@ namespace UI.Windows
                     // directly. With a null target, routing starts from the element that has
                     // keyboard focus and bubbles up to this window's Save binding.
                     ApplicationCommands.Save.Execute(null, null);
+                    return AppCore.DependencyContainer.Project.IsDirty == false;
                 }
             }
             else

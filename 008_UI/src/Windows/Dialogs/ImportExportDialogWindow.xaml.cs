@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Windows;
 
 using Microsoft.Win32;
@@ -37,7 +38,16 @@ namespace UI.Windows.Dialogs
             {
                 // The imported options become the program's options file, as the Options dialog
                 // saves them. DialogResult true tells the caller to notify the subscribers.
-                _optionsManager.LoadOptions(dialog.FileName);
+                try
+                {
+                    _optionsManager.LoadOptions(dialog.FileName);
+                }
+                catch (SerializationException exception)
+                {
+                    // A file that holds no options leaves the current options in place.
+                    MessageBox.Show(exception.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
                 _optionsManager.SaveOptions(string.Format("{0}{1}", AppDomain.CurrentDomain.BaseDirectory, Settings.Default.OptionsFilePath));
                 DialogResult = true;
             }
