@@ -81,7 +81,7 @@ namespace UI
                 _optionsManager.LoadOptions(optionsCurrentPath);
             }
             catch (Exception exception) when (exception is System.IO.IOException || exception is UnauthorizedAccessException ||
-                                              exception is System.Xml.XmlException || exception is System.Runtime.Serialization.SerializationException)
+                                              exception is System.Runtime.Serialization.SerializationException)
             {
                 MessageBox.Show("Your settings file is corrupted or can`t be found. Default settings would be installed.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 _optionsManager.UpdateOptions(Options.CreateDefaultOptions(_localizationManager));
