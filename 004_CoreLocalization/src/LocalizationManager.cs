@@ -15,8 +15,8 @@ namespace Core.Localization
         public string Localize(string localizable)
         {
             string localized;
-            LocExtension localizationManager = new LocExtension(localizable);
-            localizationManager.ResolveLocalizedValue<string>(out localized);
+            LocExtension locExtension = new LocExtension(localizable);
+            locExtension.ResolveLocalizedValue<string>(out localized);
             // ResolveLocalizedValue can leave localized null when no translation is found; the key
             // itself is then returned.
             return localized ?? localizable;

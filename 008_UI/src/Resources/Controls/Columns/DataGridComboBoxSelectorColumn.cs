@@ -14,19 +14,19 @@ namespace UI.Resources.Controls.Columns
         public DataGridComboBoxSelectorColumn(string header, Binding valueBinding, Binding sourceListBinding)
         {
             var editingTemplate = new DataTemplate();
-            var factory1 = new FrameworkElementFactory(typeof(ComboBox));
+            var comboBoxFactory = new FrameworkElementFactory(typeof(ComboBox));
             // The same Binding instance feeds both the ComboBox's SelectedValue and the
             // TextBlock's Text, so both templates display and write one property.
-            factory1.SetBinding(Selector.SelectedValueProperty, valueBinding);
-            factory1.SetBinding(ItemsControl.ItemsSourceProperty, sourceListBinding);
-            editingTemplate.VisualTree = factory1;
+            comboBoxFactory.SetBinding(Selector.SelectedValueProperty, valueBinding);
+            comboBoxFactory.SetBinding(ItemsControl.ItemsSourceProperty, sourceListBinding);
+            editingTemplate.VisualTree = comboBoxFactory;
             // Sealing freezes the template so cells can share it.
             editingTemplate.Seal();
 
             var cellTemplate = new DataTemplate();
-            var factory2 = new FrameworkElementFactory(typeof(TextBlock));
-            factory2.SetBinding(TextBlock.TextProperty, valueBinding);
-            cellTemplate.VisualTree = factory2;
+            var textBlockFactory = new FrameworkElementFactory(typeof(TextBlock));
+            textBlockFactory.SetBinding(TextBlock.TextProperty, valueBinding);
+            cellTemplate.VisualTree = textBlockFactory;
             cellTemplate.Seal();
 
             Header = header;
