@@ -125,7 +125,7 @@ namespace Core.Logic
         private Phrase FormatHeaderPhrase(string value)
         {
             // Header cells use explicit black, normal weight, size 8.
-            return new Phrase(value, FontFactory.GetFont(_fontFamily, BaseFont.IDENTITY_H, BaseFont.EMBEDDED, 8, (int)Font.NORMAL, iTextSharp.text.BaseColor.Black));
+            return new Phrase(value, FontFactory.GetFont(_fontFamily, BaseFont.IDENTITY_H, BaseFont.EMBEDDED, 8, Font.NORMAL, iTextSharp.text.BaseColor.Black));
         }
 
         private Phrase FormatPhrase(string value)

@@ -32,10 +32,7 @@ namespace Core.Logic.Options
         /// </summary>
         public bool IsModified = false;
 
-        /// <summary>
-        /// 0 is the first member, English.
-        /// </summary>
-        private Language _language = 0;
+        private Language _language = Language.English;
         [LocalizableDisplayName("RAE", "Strings", "Language")]
         [LocalizableCategory("RAE", "Strings", "General")]
 
