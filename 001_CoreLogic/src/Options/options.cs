@@ -51,7 +51,7 @@ namespace Core.Logic.Options
 
         private string _modelsCatalog;
         [DataMember]
-        [LocalizableDisplayName("RAE", "Strings", "Models_сatalog")]
+        [LocalizableDisplayName("RAE", "Strings", "Models_catalog")]
         [LocalizableCategory("RAE", "Strings", "General")]
         public string ModelsCatalog
         {
