@@ -44,8 +44,7 @@ namespace UI.Windows.Wizards
         {
             // The using block disposes the child wizard and its columns selector after the dialog
             // closes. NewResearch is read inside the block, before that happens.
-            var newResearchWizard = new NewResearchWizardWindow(_models) {Owner = this, WindowStartupLocation = WindowStartupLocation.CenterOwner};
-            using (newResearchWizard)
+            using (var newResearchWizard = new NewResearchWizardWindow(_models) {Owner = this, WindowStartupLocation = WindowStartupLocation.CenterOwner})
             {
                 // ShowDialog returns a nullable bool, and only true adds the research.
                 if (newResearchWizard.ShowDialog().Value)
